@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class EnemyDefine {
+	public enum PARTS{
+		BODY,
+		HEAD,
+		MAX
+	}
+}
