@@ -1,0 +1,43 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// Job 13: Option reads its sensitivities from d:\AimingGameSetting.ini in the folder the game starts from
+public class SettingsFileTests
+{
+	//------------------------------------------------------------
+	static Option startOption(string settings)
+	{
+		string folder = Directory.CreateTempSubdirectory().FullName;
+		File.WriteAllText(Path.Combine(folder, @"d:\AimingGameSetting.ini"), settings);
+		string previous = Directory.GetCurrentDirectory();
+		Directory.SetCurrentDirectory(folder);
+		try
+		{
+			Engine.reset();
+			GameObject go = new GameObject("Singleton");
+			go.AddComponent<Singleton>();
+			go.AddComponent<Option>();
+			Engine.runFrame();
+			return Singleton.IOption;
+		}
+		finally
+		{
+			Directory.SetCurrentDirectory(previous);
+			Directory.Delete(folder, true);
+		}
+	}
+
+	//------------------------------------------------------------
+	[Fact]
+	public void sensitivitiesComeFromTheFileElseHalf()
+	{
+		Option option = startOption("[Other]\nMouseSensitivityVertical=3\n[Setting]\nMouseSensitivityHorizontal = 2.5\nMouseSensitivityVertical=0.75\n");
+		Assert.Equal(2.5f, option.SensitivityHorizontal);
+		Assert.Equal(0.75f, option.SensitivityVertical);
+
+		option = startOption("[Setting]\nMouseSensitivityHorizontal=2.5\n[Other]\nMouseSensitivityVertical=3\n");
+		Assert.Equal(2.5f, option.SensitivityHorizontal);
+		Assert.Equal(0.5f, option.SensitivityVertical);
+	}
+}
