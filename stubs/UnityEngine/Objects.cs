@@ -56,7 +56,7 @@ namespace UnityEngine
 	//------------------------------------------------------------
 	public class GameObject : Object
 	{
-		List<Component> mComponents = new List<Component>();
+		internal List<Component> mComponents = new List<Component>();
 		public Transform transform { get; private set; }
 		public bool activeSelf { get; private set; }
 		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
@@ -104,12 +104,6 @@ namespace UnityEngine
 			{
 				if(component is MonoBehaviour) ((MonoBehaviour)component).call(methodName, value);
 			}
-		}
-
-		//------------------------------------------------------------
-		internal IEnumerable<Component> components()
-		{
-			return mComponents;
 		}
 
 		//------------------------------------------------------------
@@ -178,7 +172,7 @@ namespace UnityEngine
 		internal void call(string methodName, params object[] args)
 		{
 			MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if(method != null) method.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args.Length == 0 ? null : args, null);
+			if(method != null) method.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null);
 		}
 	}
 
@@ -272,19 +266,19 @@ namespace UnityEngine
 		//------------------------------------------------------------
 		public static void runFrame()
 		{
-			foreach(MonoBehaviour behaviour in activeBehaviours()) behaviour.awake();
-			foreach(MonoBehaviour behaviour in activeBehaviours())
+			foreach(MonoBehaviour behaviour in activeComponents<MonoBehaviour>()) behaviour.awake();
+			foreach(MonoBehaviour behaviour in activeComponents<MonoBehaviour>())
 			{
 				if(behaviour.mStarted || !behaviour.gameObject.activeInHierarchy) continue;
 				behaviour.mStarted = true;
 				behaviour.call("Start");
 			}
-			foreach(MonoBehaviour behaviour in activeBehaviours())
+			foreach(MonoBehaviour behaviour in activeComponents<MonoBehaviour>())
 			{
 				if(behaviour.mStarted && behaviour.gameObject.activeInHierarchy) behaviour.call("Update");
 			}
 			GUI.beginFrame();
-			foreach(MonoBehaviour behaviour in activeBehaviours())
+			foreach(MonoBehaviour behaviour in activeComponents<MonoBehaviour>())
 			{
 				if(behaviour.mStarted && behaviour.gameObject.activeInHierarchy) behaviour.call("OnGUI");
 			}
@@ -301,7 +295,7 @@ namespace UnityEngine
 			foreach(GameObject go in mObjects.ToArray())
 			{
 				if(!go.activeInHierarchy) continue;
-				foreach(Component component in go.components())
+				foreach(Component component in go.mComponents)
 				{
 					if(component is T) list.Add((T)component);
 				}
@@ -310,18 +304,12 @@ namespace UnityEngine
 		}
 
 		//------------------------------------------------------------
-		static List<MonoBehaviour> activeBehaviours()
-		{
-			return activeComponents<MonoBehaviour>();
-		}
-
-		//------------------------------------------------------------
 		static void destroy(GameObject go)
 		{
 			if(go == null || go.mDestroyed) return;
 			foreach(Transform child in go.transform) destroy(child.gameObject);
 			go.mDestroyed = true;
-			foreach(Component component in go.components()) component.mDestroyed = true;
+			foreach(Component component in go.mComponents) component.mDestroyed = true;
 			go.transform.parent = null;
 			mObjects.Remove(go);
 		}
