@@ -35,13 +35,13 @@ public static class Program
 		for(int i = 0; i < words.Length; i++)
 		{
 			KeyCode key;
+			int count;
 			if(words[i] == "look") Input.MouseDelta = new Vector2(number(words[++i]), number(words[++i]));
 			else if(words[i] == "at") Input.Pointer = new Vector2(number(words[++i]), number(words[++i]));
 			else if(words[i] == "type") Input.Typed = words[++i].Replace("\\b", "\b");
 			else if(words[i].StartsWith("Mouse")) Input.Buttons.Add(words[i][5] - '0');
-			else if(int.TryParse(words[i], out frames)) continue;
+			else if(int.TryParse(words[i], out count)) frames = count;
 			else if(Enum.TryParse(words[i], out key)) Input.Keys.Add(key);
-			frames = Math.Max(frames, 1);
 		}
 		for(int i = 0; i < frames; i++)
 		{

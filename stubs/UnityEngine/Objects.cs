@@ -39,9 +39,10 @@ namespace UnityEngine
 					field.SetValue(pair.Value, value);
 				}
 			}
-			if(clone.activeInHierarchy)
+			foreach(Object copy in clones.Values)
 			{
-				foreach(MonoBehaviour behaviour in clone.behavioursInHierarchy()) behaviour.awake();
+				MonoBehaviour behaviour = copy as MonoBehaviour;
+				if(behaviour != null && behaviour.gameObject.activeInHierarchy) behaviour.awake();
 			}
 			return clone;
 		}
@@ -104,18 +105,6 @@ namespace UnityEngine
 			{
 				if(component is MonoBehaviour) ((MonoBehaviour)component).call(methodName, value);
 			}
-		}
-
-		//------------------------------------------------------------
-		internal List<MonoBehaviour> behavioursInHierarchy()
-		{
-			List<MonoBehaviour> list = new List<MonoBehaviour>();
-			foreach(Component component in mComponents)
-			{
-				if(component is MonoBehaviour) list.Add((MonoBehaviour)component);
-			}
-			foreach(Transform child in transform) list.AddRange(child.gameObject.behavioursInHierarchy());
-			return list;
 		}
 
 		//------------------------------------------------------------
