@@ -95,7 +95,7 @@ public static class GameScene
 		int number = int.Parse(parts[parts.Length - 1]);
 		char side = parts[parts.Length - 2][0];
 		float y = parts[0] == "2F" ? 3 : 0;
-		Vector3 from = side == 'F' ? new Vector3(3 * number - 3, y, 30) : new Vector3(side == 'L' ? -6 : 6, y, side == 'L' ? 10 + 3 * number : 11.5f + 3 * number);
+		Vector3 from = side == 'F' ? new Vector3(3 * number - 3, y, 30) : new Vector3(side == 'L' ? -6 : 6, y, (side == 'L' ? 10 : 11.5f) + 3 * number);
 		Vector3 to = side == 'F' ? new Vector3(from.x, y, 12) : new Vector3(-from.x, y, from.z);
 		GameObject root = child(pathManager, key, Vector3.zero);
 		for(int i = 0; i < 3; i++)

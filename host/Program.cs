@@ -63,13 +63,18 @@ public static class Program
 	}
 
 	//------------------------------------------------------------
+	// The heading and the pitch (positive looking down) of a direction, in degrees
+	public static float yaw(Vector3 direction) { return Mathf.Atan2(direction.x, direction.z) * Mathf.Rad2Deg; }
+	public static float pitch(Vector3 direction) { return -Mathf.Asin(direction.normalized.y) * Mathf.Rad2Deg + 0.0f; }
+
+	//------------------------------------------------------------
 	public static string screen()
 	{
 		PlayerController player = Singleton.IPlayerController;
 		Vector3 forward = Singleton.ICameraController.transform.forward;
 		StringBuilder text = new StringBuilder();
 		text.AppendFormat(CultureInfo.InvariantCulture, "time {0:F2}s  player {1}  yaw {2:F1}  pitch {3:F1}\n", mFrames * Time.deltaTime,
-			vector(player.transform.position), Mathf.Atan2(forward.x, forward.z) * Mathf.Rad2Deg, -Mathf.Asin(forward.y) * Mathf.Rad2Deg + 0.0f);
+			vector(player.transform.position), yaw(forward), pitch(forward));
 		GameObject weapon = player.SingleWeaponObject.activeSelf ? player.SingleWeaponObject : player.FullAutoWeaponObject;
 		text.Append("weapon " + weapon.name + "  ammo " + Singleton.UIBulletNum.GetComponent<Text>().text);
 		if(Singleton.ReloadSlider.gameObject.activeSelf)

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Program;
 
 // Jobs 1 to 12 and 15, on the host's scene, played through the stand-in's input as the host feeds it
 public class GameTests
@@ -14,14 +15,12 @@ public class GameTests
 	}
 
 	//------------------------------------------------------------
-	static void run(string line) { Program.runLine(line); }
+	static void run(string line) { runLine(line); }
 	static PlayerController player { get { return Singleton.IPlayerController; } }
 	static Transform camera { get { return Singleton.ICameraController.transform; } }
 	static string ammo { get { return Singleton.UIBulletNum.GetComponent<Text>().text; } }
 	static bool reloading { get { return Singleton.ReloadSlider.gameObject.activeSelf; } }
 	static bool drawn(string text) { return GUI.Drawn.Exists(c => c.Text == text); }
-	static float yaw(Vector3 v) { return Mathf.Atan2(v.x, v.z) * Mathf.Rad2Deg; }
-	static float pitch(Vector3 v) { return -Mathf.Asin(v.normalized.y) * Mathf.Rad2Deg; }
 
 	//------------------------------------------------------------
 	// Turns the locked camera to a point in one frame (sensitivity 0.5)
