@@ -79,6 +79,8 @@ public class GameTests
 	public void jumpRisesAndLands()
 	{
 		run("Space");
+		run("20");
+		run("Space");
 		float top = 0.0f;
 		for(int i = 0; i < 150; i++)
 		{

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -38,6 +39,20 @@ public class SettingsFileTests
 
 		option = startOption("[Setting]\nMouseSensitivityHorizontal=2.5\n[Other]\nMouseSensitivityVertical=3\n");
 		Assert.Equal(2.5f, option.SensitivityHorizontal);
+		Assert.Equal(0.5f, option.SensitivityVertical);
+
+		// An unreadable value keeps the default; the file's decimal point holds in any culture
+		CultureInfo previous = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			option = startOption("[Setting]\nMouseSensitivityHorizontal=fast\n");
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = previous;
+		}
+		Assert.Equal(option.SensitivityHorizontalDefault, option.SensitivityHorizontal);
 		Assert.Equal(0.5f, option.SensitivityVertical);
 	}
 }

@@ -328,7 +328,7 @@ public class PlayerController : MonoBehaviour
 		}
 
 		// ジャンプ
-		if(Input.GetKeyDown(KeyCode.Space))
+		if(Input.GetKeyDown(KeyCode.Space) && mCharacterCtrl.isGrounded)
 		{
 			Vector3 upVec = (Vector3.up * JumpPower);
 			upVec += mMoveVec;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Runtime.InteropServices;
 using System.Text;
+using System.Globalization;
 
 internal class IniFileHandler {
 	[DllImport("KERNEL32.DLL")]
@@ -182,13 +183,15 @@ public class Option : MonoBehaviour {
 		IniFileHandler.GetPrivateProfileString("Setting", "MouseSensitivityHorizontal", "0.5", sb, (uint)sb.Capacity, IniFilePath);
 		mSensitivityHorizontalStr = sb.ToString();
 		float value;
-		float.TryParse (mSensitivityHorizontalStr, out value);
-		SensitivityHorizontal = value;
+		if(float.TryParse (mSensitivityHorizontalStr, NumberStyles.Float, CultureInfo.InvariantCulture, out value)){
+			SensitivityHorizontal = value;
+		}
 		
 		IniFileHandler.GetPrivateProfileString("Setting", "MouseSensitivityVertical", "0.5", sb, (uint)sb.Capacity, IniFilePath);
 		mSensitivityVerticalStr = sb.ToString();
 		float value2;
-		float.TryParse (mSensitivityVerticalStr, out value2);
-		SensitivityVertical = value2;
+		if(float.TryParse (mSensitivityVerticalStr, NumberStyles.Float, CultureInfo.InvariantCulture, out value2)){
+			SensitivityVertical = value2;
+		}
 	}
 }
