@@ -1,4 +1,4 @@
-// The start: the scene that Unity would load, built in code, with the fields that the scripts read set as the inspector would.
+// The scene that Unity would load, built in code, with the fields that the scripts read set as the inspector would.
 using System.Collections.Generic;
 using EZEffects;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// The start: does Unity's part. Builds the scene, runs frames of 1/60 s from the commands typed on standard input,
+// Does Unity's part: builds the scene, runs frames of 1/60 s from the commands typed on standard input,
 // and prints the screen after each line.
 using System;
 using System.Globalization;

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Program;
 
-// Jobs 1 to 12 and 15, on the host's scene, played through the stand-in's input as the host feeds it
+// The game on the host's scene, played through the stand-in's input as the host feeds it
 public class GameTests
 {
 	//------------------------------------------------------------

@@ -4,7 +4,7 @@ using Xunit;
 // The engine stand-in is one static scene: the tests take turns
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Job 14: the ballistic launches of GravityController, on an object built as the player is
+// The ballistic launches of GravityController, on an object built as the player is
 public class GravityControllerTests
 {
 	//------------------------------------------------------------

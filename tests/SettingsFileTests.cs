@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Job 13: Option reads its sensitivities from d:\AimingGameSetting.ini in the folder the game starts from
+// Option reads its sensitivities from d:\AimingGameSetting.ini in the folder the game starts from
 public class SettingsFileTests
 {
 	//------------------------------------------------------------
