@@ -144,18 +144,18 @@ public class Option : MonoBehaviour {
 			// テキストフィールドの描写
 			Rect inputHRect = new Rect(_fieldLeft, _fieldTop, fieldWidth, fieldHeight);
 			Rect inputVRect = new Rect(_fieldLeft, _fieldTop + spdSliderHeight, fieldWidth, fieldHeight);
-			string nextSensitivityHorizontalStr = mSensitivityHorizontalStr;
+			string prevSensitivityStr = mSensitivityHorizontalStr;
 			mSensitivityHorizontalStr = GUI.TextField(inputHRect,mSensitivityHorizontalStr);
 			// 変化していたら値を取得しにいく
-			if(nextSensitivityHorizontalStr != mSensitivityHorizontalStr){
+			if(prevSensitivityStr != mSensitivityHorizontalStr){
 				if(float.TryParse(mSensitivityHorizontalStr, out currentOptionValue)){
 					SensitivityHorizontal = currentOptionValue;
 				}
 			}
-			nextSensitivityHorizontalStr = mSensitivityVerticalStr;
+			prevSensitivityStr = mSensitivityVerticalStr;
 			mSensitivityVerticalStr = GUI.TextField(inputVRect,mSensitivityVerticalStr);
 			// 変化していたら値を取得しにいく
-			if(nextSensitivityHorizontalStr != mSensitivityVerticalStr){
+			if(prevSensitivityStr != mSensitivityVerticalStr){
 				if(float.TryParse(mSensitivityVerticalStr, out currentOptionValue)){
 					SensitivityVertical = currentOptionValue;
 				}
